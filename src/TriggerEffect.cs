@@ -56,10 +56,9 @@ public class TriggerEffect : MonoBehaviour {
 				trans.localScale += new Vector3 (enlargeSpeed, enlargeSpeed, enlargeSpeed);
 			}
 			if (trans.localScale.x >= targetEnlarge) {
-				// objectToActivate must be assigned whenever enlargeObject is set, even if
-				// activateObjectWhenFullyEnlarged is false, because it is activated
-				// unconditionally here.
-				objectToActivate.SetActive (true);
+				if (activateObjectWhenFullyEnlarged) {
+					objectToActivate.SetActive (true);
+				}
 				effectActivated = false;
 			}
 
