@@ -33,9 +33,9 @@ public class SuddenScroll : MonoBehaviour {
 	/// </summary>
 	void ScrollX (float widthTilScroll = 7) {
 
-		// Because * binds after %, this is (pos%w)*2. Any position that is not a multiple of w
-		// gets snapped down to a multiple of 2w, for example 20 with w=7 snaps to 14.
-		if (posX_current % widthTilScroll * 2 != 0) { //fixes issues of sudden screen zoom but not improperly scrolled, a correction to original location 
+		// Any position that is not a multiple of the screen width 2w gets snapped down to one,
+		// for example 20 with w=7 snaps to 14.
+		if (posX_current % (widthTilScroll * 2) != 0) { //fixes issues of sudden screen zoom but not improperly scrolled, a correction to original location 
 			// The cast to int truncates toward zero, so negative positions snap toward the origin.
 			int scrollScreenNumber = ((int)posX_current / ((int)widthTilScroll * 2));
 			posX_current = scrollScreenNumber * (widthTilScroll * 2f);
