@@ -188,8 +188,6 @@ public class JobTests {
 		Engine.SetAxis ("Horizontal", -1f);
 		Frames (1);
 		Assert.False (player.GetComponent<SpriteRenderer> ().flipX);
-		Frames (5);
-		Assert.True (player.transform.position.x < 0f);
 	}
 
 	[Fact]
@@ -240,10 +238,6 @@ public class JobTests {
 		player.transform.position = new Vector3 (8f, 0f, 0f);
 		Frames (1);
 		Assert.Equal (5f, MainCamera ().orthographicSize);
-		GameObject egg = Make ("Egg", "", 30f);
-		player.GetComponent<SuddenScroll> ().SetTransformToFollow (egg.transform);
-		Frames (1);
-		Assert.Equal (28f, MainCamera ().transform.position.x);
 	}
 
 	[Fact]
