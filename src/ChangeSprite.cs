@@ -30,9 +30,9 @@ public class ChangeSprite : MonoBehaviour {
 		if (!changed) {
 
 
-			// Anything that is not Background is frozen and reparented under this object's parent,
-			// even before Ground is hit, so several objects can stack.
-			if (coll.gameObject.tag != "Background") {
+			// Anything that is not Background or Ground is frozen and reparented under this object's
+			// parent, even before Ground is hit, so several objects can stack.
+			if (coll.gameObject.tag != "Background" && coll.gameObject.tag != "Ground") {
 				rb2d.isKinematic = false;
 				coll.gameObject.GetComponent<Rigidbody2D> ().isKinematic = true;
 				coll.transform.SetParent (transform.parent);

@@ -16,6 +16,8 @@ public class ClickToZoomOut : MonoBehaviour {
 		// Jumps the camera to a fixed spot that has been tuned for this scene.
 		cameraObj.transform.position = new Vector3 (-13.8f, -74.5f, -50);
 		clicked = true;
+		timer = 0;
+		size = mainCamera.orthographicSize;
 	}
 
 	// Use this for initialization
@@ -26,13 +28,12 @@ public class ClickToZoomOut : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The timer runs from Start, not from the click, so the zoom begins already reduced by the
-		// time spent before clicking.
+		// The timer restarts at the click.
 		timer = Time.deltaTime + timer;
 		if (clicked) {
-			// The size keeps shrinking without a lower limit. With multiplier 5, 20 seconds after
-			// start gives 300.
-			mainCamera.orthographicSize = 400f - timer*multiplier;
+			// The size shrinks back down to the size it had before the click. With multiplier 5,
+			// 20 seconds after the click gives 300.
+			mainCamera.orthographicSize = Mathf.Max (400f - timer*multiplier, size);
 		}
 	}
 }

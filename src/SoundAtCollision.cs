@@ -22,9 +22,9 @@ public class SoundAtCollision : MonoBehaviour {
 		//change pitch based on scale
 		Vector3 scale = transform.localScale;
 		if (scale.x != 0) {
-			// Larger objects sound lower: scale 2 gives pitch 0.5. A negative x scale also gives a
-			// negative pitch.
-			audioSource.pitch = 1f / transform.localScale.x;
+			// Larger objects sound lower: scale 2 gives pitch 0.5. A mirrored (negative) x scale
+			// counts by its size.
+			audioSource.pitch = 1f / Mathf.Abs (transform.localScale.x);
 		}
 
 

@@ -86,6 +86,7 @@ public class SuddenScroll : MonoBehaviour {
 	void ZoomReset () {
 		if (cam.orthographicSize != startingZoom) {
 			cam.orthographicSize = startingZoom;
+			posY_current = camStartingPos.y;
 			camTrans.position = new Vector3 (posX_current, camStartingPos.y, camStartingPos.z);
 		}
 	}
@@ -105,15 +106,15 @@ public class SuddenScroll : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Once an egg is followed, the normal-zoom scroll runs every frame alongside the branches
-		// below.
+		// Once an egg is followed, the normal-zoom scroll runs every frame, and the zoomed-out
+		// branches below are skipped.
 		if (switchedToEgg) {
 			ScrollX (7f);
 			ScrollY (5f);
 		}
 		
 		//this part will scroll when zoomed out
-		if (trans.position.y > 10) {
+		if (trans.position.y > 10 && !switchedToEgg) {
 				ZoomOut (30f);
 				ScrollX (15f);
 				ScrollYFollowZoom ();

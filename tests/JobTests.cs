@@ -73,16 +73,16 @@ public class JobTests {
 		change.scaleOfNewSprite = 2f;
 		change.attachCameraOnCollision = true;
 		change.crinkleSound = Make ("Crinkle");
-		GameObject ground = Make ("Ground", "Ground");
+		// Ground is a plain collider, with no body.
+		GameObject ground = new GameObject ("Ground");
+		ground.tag = "Ground";
 		Frames (1);
 		egg.SendMessage ("OnCollisionEnter2D", new Collision2D (ground));
 		Assert.Equal ("cracked", egg.GetComponent<SpriteRenderer> ().sprite.name);
 		Assert.Equal (2f, egg.transform.localScale.x);
 		Assert.True (egg.GetComponent<AudioSource> ().isPlaying && change.crinkleSound.GetComponent<AudioSource> ().isPlaying);
 		Assert.Equal (CameraClearFlags.Nothing, MainCamera ().clearFlags);
-		Assert.True (ground.GetComponent<Rigidbody2D> ().isKinematic);
-		Assert.Equal (hinge.transform, ground.transform.parent);
-		Assert.Equal (2f, egg.GetComponent<CircleCollider2D> ().radius);
+		Assert.Null (ground.transform.parent);
 		Frames (1);
 		Assert.Equal (28f, MainCamera ().transform.position.x);
 	}
@@ -105,7 +105,9 @@ public class JobTests {
 		zoom.SendMessage ("OnMouseDown");
 		Frames (10);
 		Assert.Equal (new Vector3 (-13.8f, -74.5f, -50f), MainCamera ().transform.position);
-		Assert.Equal (390f, MainCamera ().orthographicSize, 3);
+		Assert.Equal (395f, MainCamera ().orthographicSize, 3);
+		Frames (1000);
+		Assert.Equal (5f, MainCamera ().orthographicSize);
 	}
 
 	[Fact]
@@ -238,6 +240,10 @@ public class JobTests {
 		player.transform.position = new Vector3 (8f, 0f, 0f);
 		Frames (1);
 		Assert.Equal (5f, MainCamera ().orthographicSize);
+		// An egg followed above height 10 scrolls by normal screens only.
+		player.GetComponent<SuddenScroll> ().SetTransformToFollow (Make ("Egg", "", 8f, 15f).transform);
+		Frames (2);
+		Assert.Equal (14f, MainCamera ().transform.position.x);
 	}
 
 	[Fact]

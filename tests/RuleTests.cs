@@ -46,6 +46,8 @@ public class RuleTests {
 		Assert.False (sky.GetComponent<Rigidbody2D> ().isKinematic);
 		egg.SendMessage ("OnCollisionEnter2D", new Collision2D (rock));
 		Assert.Equal (hinge.transform, rock.transform.parent);
+		Assert.True (rock.GetComponent<Rigidbody2D> ().isKinematic);
+		Assert.Equal (2f, egg.GetComponent<CircleCollider2D> ().radius);
 		Assert.Equal ("egg", egg.GetComponent<SpriteRenderer> ().sprite.name);
 	}
 

@@ -59,6 +59,10 @@ namespace UnityEngine {
 		public static float Abs (float f) {
 			return System.Math.Abs (f);
 		}
+
+		public static float Max (float a, float b) {
+			return System.Math.Max (a, b);
+		}
 	}
 
 	public static class Random {
