@@ -23,7 +23,7 @@ public class MakeHorses : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKeyUp (KeyCode.H) && sacredCubes.active) {
-			GameObject theHorse = Instantiate(horsePrefab, new Vector3(transform.position.x - 14f, transform.position.y + 20f, transform.position.z - 18f), Quaternion.identity) as GameObject;
+			Instantiate(horsePrefab, new Vector3(transform.position.x - 14f, transform.position.y + 20f, transform.position.z - 18f), Quaternion.identity);
 			audioSource.clip = whistle;
 			audioSource.Play ();
 			// Just after Play the source is normally playing, so the default clip is usually not
