@@ -39,12 +39,12 @@ public class GroundChecking : MonoBehaviour {
 			// Mounting: the horse becomes a kinematic child of the player, so it moves with the
 			// player.
 			if (other.gameObject.tag == "Horse") {
-				Transform otherParent = other.gameObject.transform;
-				otherParent.SetParent (_parent);
+				Transform otherTrans = other.gameObject.transform;
+				otherTrans.SetParent (_parent);
 				Rigidbody2D otherRb = other.gameObject.GetComponent<Rigidbody2D> ();
 				otherRb.isKinematic = true;
 
-				AudioSource otherAudio = otherParent.GetComponent<AudioSource> ();
+				AudioSource otherAudio = otherTrans.GetComponent<AudioSource> ();
 				if (otherAudio != null) {
 					otherAudio.Play();
 				}
