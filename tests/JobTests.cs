@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, each driving its script as the engine does.
+// One test a script's job, each driving its script as the engine does.
 public class JobTests {
 
 	public JobTests () {
